@@ -466,7 +466,8 @@ namespace LORVARA.RPU.Client
                 updateModeElement = new SettingElement("updateMode", SettingsSerializeAs.String);
                 updateModeElement.Value = new SettingValueElement();
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-                System.Xml.XmlNode node = doc.CreateNode(System.Xml.XmlNodeType.Element, "value", "True");
+                System.Xml.XmlNode node = doc.CreateNode(System.Xml.XmlNodeType.Element, "value", "");
+                node.InnerText = updateMode ? "True" : "False";
                 updateModeElement.Value.ValueXml = node;
 
                 collection.Add(updateModeElement);
@@ -584,7 +585,8 @@ namespace LORVARA.RPU.Client
                 subscription = new SettingElement("subscription", SettingsSerializeAs.String);
                 subscription.Value = new SettingValueElement();
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
-                System.Xml.XmlNode node = doc.CreateNode(System.Xml.XmlNodeType.Element, "value", subscriptions.ToString());
+                System.Xml.XmlNode node = doc.CreateNode(System.Xml.XmlNodeType.Element, "value", "");
+                node.InnerText = subscriptions.ToString();
                 subscription.Value.ValueXml = node;
                 collection.Add(subscription);
                 mycon.Save(ConfigurationSaveMode.Modified, true);
@@ -734,7 +736,7 @@ namespace LORVARA.RPU.Client
                 }
                 else
                 {
-                    return activated.Value.ValueXml.InnerText;
+                    return activated.Value.ValueXml.InnerText.Trim();
                 }
             }
             catch
