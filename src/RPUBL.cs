@@ -637,7 +637,7 @@ namespace LORVARA.RPU.Client
         /// <returns>True or false</returns>
         public bool ValidateEmail(string email)
         {
-            string strRegex = @"^([0-9a-zA-Z]+[-._+&amp;])*[0-9a-zA-Z]+@([-0-9a-zA-Z]+[.])+[a-zA-Z]{2,6}$";
+            string strRegex = @"^([0-9a-zA-Z]+[-._+&])*[0-9a-zA-Z]+@([-0-9a-zA-Z]+[.])+[a-zA-Z]{2,6}$";
 
             if (Regex.IsMatch(email, strRegex, RegexOptions.IgnoreCase))
             {

@@ -118,6 +118,7 @@ namespace LORVARA.RPU.Client.Tests
             Assert.True(rpu.ValidateEmail("jane.doe+rpu@mail.example.com"));
             Assert.False(rpu.ValidateEmail("jane.doe@example"));
             Assert.False(rpu.ValidateEmail("jane doe@example.com"));
+            Assert.False(rpu.ValidateEmail("jane;doe@example.com"));
         }
     }
 }
