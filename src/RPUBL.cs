@@ -283,7 +283,6 @@ namespace LORVARA.RPU.Client
             System.Configuration.SettingElementCollection collection = ((ClientSettingsSection)mycon.GetSectionGroup("applicationSettings").Sections[0]).Settings;
             SettingElement publicKey = collection.Get("publicKey");
             string pKey = (EncryptWithRijndael(publicKey.Value.ValueXml.InnerText));
-            SettingElement packageNameElement = collection.Get("packageName");
 
             //Getting Proxy 
             System.Net.IWebProxy _systemWebProxy = System.Net.WebRequest.GetSystemWebProxy();
