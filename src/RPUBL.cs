@@ -436,7 +436,7 @@ namespace LORVARA.RPU.Client
             }
             else
             {
-                return bool.Parse("True");
+                return true;
             }
         }
 
