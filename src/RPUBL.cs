@@ -443,7 +443,7 @@ namespace LORVARA.RPU.Client
         /// <summary>
         /// Set AutoUpdate mode in config
         /// </summary>
-        /// <params name="updateMode">AutoUpdate mode boolean</params>
+        /// <param name="updateMode">AutoUpdate mode boolean</param>
         public void SetUpdateMode(bool updateMode)
         {
             string pathApplicationExecutable = Path.Combine(Environment.CurrentDirectory, Assembly.GetExecutingAssembly().ManifestModule.Name);
